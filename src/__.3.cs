@@ -35,16 +35,22 @@ public class 角色
 
     public string 名称;
 
+    [SerializeField]
     private int _血量;
 
+    [SerializeField]
     private int _血量上限;
 
+    [SerializeField]
     private int _灵力;
 
+    [SerializeField]
     private int _灵力上限;
 
+    [SerializeField]
     private int _战力;
 
+    [SerializeField]
     private int _速度;
 
     public int _寿命;
@@ -518,8 +524,55 @@ public class 武器
         底图 = 数据.单例.品质对应底图[p];
         // Only types above the first glow.
         发光 = l > 0;
-        发光图 = 数据.单例.类型对应发光图[l];
+        发光图 = 数据.单例.类型对应发光图[l > 0 ? l - 1 : l];
         图标 = "武器";
+    }
+}
+[System.Serializable]
+public class 功法 
+{
+    public string 名称;
+
+    public int 攻击力;
+
+    public int 消耗;
+
+    public string 底图;
+
+    public bool 发光;
+
+    public string 发光图;
+
+    public string 图标;
+
+    private string[] 品质名称 = new string[5] { "次品", "下品", "中品", "上品", "极品" };
+    private string[] 类型名称 = new string[4] { "心法", "秘术", "仙诀", "神通" };
+    /// <summary>
+    /// Sized to the enemies that carry each type: 0 on map 0, 1 on maps 0–3, 2 on maps 4–6, 3 on maps 7–8.
+    /// </summary>
+    private string[] 攻击相关 = new string[4]
+    {
+        "2-9","100-801","100000-800001","10000000-80000001"
+    };
+    private string[] 消耗相关 = new string[4]
+    {
+        "1-4","10-81","10000-80001","1000000-8000001"
+    };
+    private float[] 属性相关倍数 = new float[5] { 0.5f, 1, 2, 4, 8 };
+
+    /// <summary>
+    /// p is quality 0–4, l is type 0–3. Each stat is rolled from the type's range (max exclusive),
+    /// scaled by the quality factor and floored.
+    /// </summary>
+    public 功法(int p, int l)
+    {
+        名称 = 品质名称[p] + 类型名称[l];
+        攻击力 = Mathf.FloorToInt(Random.Range(int.Parse(攻击相关[l].Split('-')[0]), int.Parse(攻击相关[l].Split('-')[1])) * 属性相关倍数[p]);
+        消耗 = Mathf.FloorToInt(Random.Range(int.Parse(消耗相关[l].Split('-')[0]), int.Parse(消耗相关[l].Split('-')[1])) * 属性相关倍数[p]);
+        底图 = 数据.单例.品质对应底图[p];
+        发光 = l > 0;
+        发光图 = 数据.单例.类型对应发光图[l > 0 ? l - 1 : l];
+        图标 = "功法";
     }
 }
 [System.Serializable]
@@ -818,6 +871,38 @@ public class 数据 : 单例模式<数据>
     public int[,] 市场功法品质;
 
     public int[,] 市场功法类型;
+
+    /// <summary>
+    /// Loads the game data from Resources/数据 and reads back the deceased list that 存档类 stores.
+    /// </summary>
+    public override void Init()
+    {
+        天赋列表 = 读取("天赋");
+        抽卡概率列表 = 读取("抽卡概率");
+        突破相关列表 = 读取("突破相关");
+        // Two groups in 材料种类 order: ores, then herbs.
+        XmlNodeList 材料分组 = 读取("材料");
+        材料列表 = new List<材料>();
+        矿石列表 = new List<材料>();
+        药草列表 = new List<材料>();
+        for (int t = 0; t < 2; t++)
+        {
+            foreach (XmlNode n in 材料分组[t].ChildNodes)
+            {
+                材料 c = new 材料(n, t);
+                (t == 0 ? 矿石列表 : 药草列表).Add(c);
+                材料列表.Add(c);
+            }
+        }
+        已故角色列表 = PlayerPrefs.HasKey("已故角色") ? JsonUtility.FromJson<已故角色记录>(PlayerPrefs.GetString("已故角色")).列表 : new List<已故角色>();
+    }
+
+    private XmlNodeList 读取(string 名称)
+    {
+        XmlDocument x = new XmlDocument();
+        x.LoadXml((Resources.Load("数据/" + 名称, typeof(TextAsset)) as TextAsset).text);
+        return x.DocumentElement.ChildNodes;
+    }
 }
 
 [System.Serializable]

@@ -429,8 +429,23 @@ public class 战斗面板 : MonoBehaviour
         s3.value = 我方.灵力;
     }
 
+    /// <summary>
+    /// The player's action: puts on the first weapon in the bag that still has 耐久度; the weapon worn until
+    /// then goes back into the bag.
+    /// </summary>
     private void 换装()
     {
+        武器 新武器 = 玩家.单例.武器背包.Find(w => w.耐久度 > 0);
+        if (新武器 == null)
+        {
+            数据.单例.首页脚本.提示("背包中没有可换的武器");
+            return;
+        }
+        玩家.单例.武器背包.Remove(新武器);
+        if (玩家角色.武器 != null) 玩家.单例.武器背包.Add(玩家角色.武器);
+        玩家角色.武器 = 新武器;
+        if (战斗中) StartCoroutine(提示字显示(string.Format("换装-{0}", 新武器.名称), 玩家红蓝[0]));
+        初始化玩家(玩家角色);
     }
     private void 逃跑(bool 逃跑结果)
     {
