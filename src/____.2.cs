@@ -322,11 +322,12 @@ public class 战斗面板 : MonoBehaviour
     }
 
     /// <summary>
-    /// Enemy death is checked before player death. Both checks can fire on the same hit, opening
-    /// the result panel twice.
+    /// Enemy death is checked before player death. Once the battle is over, a later hit in the same
+    /// step (招架's counter, a 功法's cost) opens no second result, so the reward is paid once.
     /// </summary>
     private void 计算双方血量()
     {
+        if (!战斗中) return;
         if (敌人角色.血量 <= 0)
         {
             打开战斗结果(1);

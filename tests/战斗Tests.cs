@@ -22,6 +22,8 @@ public class 战斗Tests
             Assert.Equal($"0/{敌.血量上限}", 场景.敌人文本[3].text);
             Assert.Equal(灵力 > 0 ? 1000 - 我.功法.消耗 : 0, 我.灵力);
             Assert.Equal(灵力 > 0 ? 10000 : 10000 - 我.功法.消耗, 我.血量);
+            // Paying after the kill opens no second result: the reward comes once.
+            Assert.Equal(敌.奖励, 玩家.单例.黄金);
         }
     }
 
