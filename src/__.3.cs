@@ -100,7 +100,8 @@ public class 角色
     /// <summary>
     /// Indexed [map 0–8, card colour 0–2, field]. Fields 0 HP, 1 战力, 2 灵力, 3 速度 and 6 reward are
     /// "min,max" ranges with max exclusive; 4 and 5 are the quality and type passed to 功法 and 武器; 7
-    /// is the major realm.
+    /// is the major realm. HP and 战力 bounds beyond int (map 7 colour 2, map 8) are held at int.MaxValue,
+    /// as are the stats multiplied below.
     /// </summary>
     private string[,,] 地图_卡片颜色_类型 = new string[9, 3, 8]
     {
@@ -197,11 +198,11 @@ public class 角色
         角色类型2 = 生成角色类型(类型);
         角色类型 = 敌人类型名称[角色类型2];
         名称 = 角色类型;
-        _血量上限 = Random.Range(int.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 0].Split(',')[0]), int.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 0].Split(',')[1]));
+        _血量上限 = Random.Range((int)System.Math.Min(long.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 0].Split(',')[0]), int.MaxValue), (int)System.Math.Min(long.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 0].Split(',')[1]), int.MaxValue));
         _血量 = _血量上限;
         _灵力 = Random.Range(int.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 2].Split(',')[0]), int.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 2].Split(',')[1]));
-        _灵力上限 = 0;
-        _战力 = Random.Range(int.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 1].Split(',')[0]), int.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 1].Split(',')[1]));
+        _灵力上限 = _灵力;
+        _战力 = Random.Range((int)System.Math.Min(long.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 1].Split(',')[0]), int.MaxValue), (int)System.Math.Min(long.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 1].Split(',')[1]), int.MaxValue));
         _速度 = Random.Range(int.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 3].Split(',')[0]), int.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 3].Split(',')[1]));
         _寿命 = UnityEngine.Random.Range(360, 10000);
         _年龄 = 181;
@@ -212,19 +213,19 @@ public class 角色
         // Beasts get HP ×2–4 and no gear.
         if (角色类型2 == 0)
         {
-            _血量上限 *= Random.Range(2, 5);
+            _血量上限 = (int)System.Math.Min((long)_血量上限 * Random.Range(2, 5), int.MaxValue);
             _血量 = _血量上限;
             武器 = null;
             功法 = null;
         }
         else if (角色类型2 == 1)
         {
-            // Divine beasts get HP ×4–10, 战力 and 速度 ×2–4, triple reward, and a 功法 from field 4.
-            _血量上限 *= Random.Range(4, 11);
+            // Divine beasts get HP ×4–10, 灵力, 战力 and 速度 ×2–4, triple reward, and a 功法 from field 4.
+            _血量上限 = (int)System.Math.Min((long)_血量上限 * Random.Range(4, 11), int.MaxValue);
             _血量 = _血量上限;
-            _灵力上限 *= Random.Range(2, 5);
+            _灵力上限 = (int)System.Math.Min((long)_灵力上限 * Random.Range(2, 5), int.MaxValue);
             _灵力 = _灵力上限;
-            _战力 *= Random.Range(2, 5);
+            _战力 = (int)System.Math.Min((long)_战力 * Random.Range(2, 5), int.MaxValue);
             _速度 *= Random.Range(2, 5);
             奖励 *= 3;
             武器 = null;
@@ -296,7 +297,7 @@ public class 角色
             {
                 return _灵力上限;
             }
-            return _灵力;
+            return _灵力上限;
         }
         set
         {
@@ -310,7 +311,7 @@ public class 角色
             if (武器 != null)
             {
                 // The weapon bonus is added on read, so changing weapons needs no recalculation.
-                return _战力 + 武器.伤害加成;
+                return (int)System.Math.Min((long)_战力 + 武器.伤害加成, int.MaxValue);
             }
 
             return _战力;
@@ -672,8 +673,9 @@ public class 消耗品
         else if (t == 1)
         {
             名称 = string.Format("{0}{1}", 丹药品质[p], 丹药类型[l]);
-            突破值 = Random.Range(int.Parse(突破值范围[l, p].Split('-')[0]), int.Parse(突破值范围[l, p].Split('-')[1]));
-            // A pill's value equals its rolled 突破值.
+            突破值 = (long)Random.Range(long.Parse(突破值范围[l, p].Split('-')[0]), long.Parse(突破值范围[l, p].Split('-')[1]));
+            // The top ranges pass int, so the bounds are read as long. A pill's value equals its
+            // rolled 突破值.
             价值 = 突破值;
         }
         else

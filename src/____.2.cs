@@ -311,24 +311,23 @@ public class 战斗面板 : MonoBehaviour
     IEnumerator 缓慢扣血(RectTransform r1, RectTransform r2)
     {
         // The red bar closes the gap to the green bar in 10 steps of 0.1 s, about one second in
-        // total.
+        // total. No step takes it past the green bar, so two hits close together end level.
         float 总减少值 = r1.rect.width - r2.rect.width;
         float 每次减少 = 总减少值 / 10;
         for (int i = 0; i < 10; i++)
         {
-            r1.sizeDelta -= new Vector2(每次减少, 0);
+            r1.sizeDelta -= new Vector2(Mathf.Min(每次减少, r1.rect.width - r2.rect.width), 0);
             yield return new WaitForSeconds(0.1f);
         }
     }
 
     /// <summary>
-    /// Enemy death is checked before player death. Once the battle is over, a later hit in the same
-    /// step (招架's counter, a 功法's cost) opens no second result, so the reward is paid once.
+    /// Enemy death is checked before player death. A victory opens once: a later hit in the same step
+    /// (招架's counter, a 功法's cost) pays no second reward, but a player it kills still loses.
     /// </summary>
     private void 计算双方血量()
     {
-        if (!战斗中) return;
-        if (敌人角色.血量 <= 0)
+        if (战斗中 && 敌人角色.血量 <= 0)
         {
             打开战斗结果(1);
             战斗中 = false;
@@ -393,21 +392,22 @@ public class 战斗面板 : MonoBehaviour
                 if (战斗中) StartCoroutine(提示字显示(string.Format("武器-{0}", 扣血值), s2));
                 扣血(敌方, 扣血值, s2);
                 我方.武器.耐久度 -= Mathf.Clamp(扣血值 - 我方.武器.韧性, 0, 我方.武器.耐久度);
-                // A worn-out weapon is unequipped. Only the player gets it back into the 武器背包.
+                // A worn-out weapon is unequipped. Only the player gets it back into the 武器背包 and
+                // is told.
                 if (我方.武器.耐久度 <= 0)
                 {
                     if (我方.角色类型 == "玩家")
                     {
                         玩家.单例.武器背包.Add(我方.武器);
+                        数据.单例.首页脚本.提示("您的武器已报废");
                     }
                     我方.武器 = null;
-                    数据.单例.首页脚本.提示("您的武器已报废");
                 }
                 break;
             case 4:
                 // Same whole-number division as in 普攻. Speed 250 against 100 gives 2, so the
                 // chance is 0.02 + 0.5 = 0.52.
-                float 比速 = 我方.速度 / 敌方.速度/100 + 0.5f;
+                float 比速 = 我方.速度 / 敌方.速度/100f + 0.5f;
                 float RandomValue = UnityEngine.Random.Range(0f, 1f);
                 bool 结果 = (RandomValue <= 比速) ? true : false;
                 逃跑(结果);

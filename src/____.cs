@@ -49,7 +49,7 @@ public class 单例模式<X> : MonoBehaviour where X :单例模式<X>
     {
         if (_instance == null)
         {
-            _instance = FindObjectOfType<X>();
+            _instance = this as X;
             if (_instance == null)
             {
                 GameObject g = new GameObject();

@@ -19,6 +19,25 @@ public class 开局Tests
         第二个.AddComponent<数据>();
         Assert.True(第二个 == null);
         Assert.Same(场景里的数据, 数据.单例);
+
+        // 甲 comes first in the scene, but 乙 wakes first: 乙 is the singleton and 甲 destroys itself.
+        GameObject 甲 = new GameObject("甲"), 乙 = new GameObject("乙");
+        甲.SetActive(false);
+        乙.SetActive(false);
+        测试单例 醒得早 = 乙.AddComponent<测试单例>();
+        甲.AddComponent<先唤醒>().另一个 = 乙;
+        甲.AddComponent<测试单例>();
+        甲.SetActive(true);
+        Assert.Same(醒得早, 测试单例.单例);
+        Assert.True(甲 == null);
+    }
+
+    class 测试单例 : 单例模式<测试单例> { }
+
+    class 先唤醒 : MonoBehaviour
+    {
+        public GameObject 另一个;
+        void Awake() => 另一个.SetActive(true);
     }
 
     class 计数单例 : 单例基类<计数单例>
@@ -104,5 +123,18 @@ public class 开局Tests
             }
         }
         Assert.All(见过, Assert.True);
+
+        // Map 8's bounds pass int: stats stop at int.MaxValue and do not wrap when multiplied. Every
+        // enemy's 灵力 starts full, and its maximum stays when 灵力 is spent.
+        场景.新的一世(1, 8);
+        for (int i = 0; i < 100; i++)
+        {
+            角色 敌 = new 角色(2);
+            Assert.True(敌.血量上限 > 0 && 敌.战力 > 0);
+            Assert.InRange(敌.灵力, 100000000, int.MaxValue);
+            Assert.Equal(敌.灵力, 敌.灵力上限);
+            敌.灵力 = 0;
+            Assert.True(敌.灵力上限 > 0);
+        }
     }
 }

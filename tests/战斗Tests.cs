@@ -25,6 +25,18 @@ public class 战斗Tests
             // Paying after the kill opens no second result: the reward comes once.
             Assert.Equal(敌.奖励, 玩家.单例.黄金);
         }
+
+        // A cost paid with the last of the player's health: the reward still comes once, and the
+        // battle is lost.
+        角色 敌人 = 备战.新敌人();
+        角色 玩家角色 = 玩家.单例.玩家角色;
+        玩家角色.功法 = new 功法(2, 1);
+        玩家角色.血量 = 玩家角色.功法.消耗;
+        敌人.血量 = 玩家角色.功法.攻击力;
+        场景.开战(敌人, 1);
+        备战.回合();
+        Assert.Equal("失败", 场景.战斗结果[0].text);
+        Assert.Equal(敌人.奖励, 玩家.单例.黄金);
     }
 
     [Fact]

@@ -59,6 +59,7 @@ public class 物品Tests
         Assert.Equal("下品大补丸", 丹.名称);
         Assert.InRange(丹.突破值, 300, 2000);
         Assert.Equal(丹.突破值, 丹.价值);
+        Assert.InRange(new 消耗品(1, 4, 3).突破值, 300000000000, 3000000000000);
         Assert.Equal((100, 1000L), (new 消耗品(2, 0, 0).攻击力, new 消耗品(2, 0, 0).价值));
     }
 

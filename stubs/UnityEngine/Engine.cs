@@ -236,6 +236,7 @@ namespace UnityEngine
         public static float Round(float f) => (float)Math.Round(f);
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+        public static float Min(float a, float b) => a < b ? a : b;
     }
 
     public static class Resources
