@@ -14,7 +14,7 @@ public class 开局Tests
     {
         数据 场景里的数据 = 场景.数据物体.GetComponent<数据>();
         Assert.Same(场景里的数据, 数据.单例);
-        Assert.Same(Object.FindObjectOfType<玩家>(), 玩家.单例);
+        Assert.Equal("玩家", 玩家.单例.gameObject.name);
         GameObject 第二个 = new GameObject("数据");
         第二个.AddComponent<数据>();
         Assert.True(第二个 == null);

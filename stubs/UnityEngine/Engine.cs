@@ -41,22 +41,15 @@ namespace UnityEngine
             obj.destroyed = true;
             if (obj is GameObject g)
             {
-                GameObject.scene.Remove(g);
                 g.transform.SetParent(null);
                 foreach (Component c in g.components) c.destroyed = true;
                 foreach (Transform t in g.transform.children.ToList()) DestroyImmediate(t.gameObject);
             }
         }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return GameObject.scene.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
-        }
     }
 
     public class GameObject : Object
     {
-        internal static List<GameObject> scene = new List<GameObject>();
         internal List<Component> components = new List<Component>();
         public Transform transform { get; private set; }
         public bool activeSelf { get; private set; } = true;
@@ -66,7 +59,6 @@ namespace UnityEngine
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
-            scene.Add(this);
             AddComponent(typeof(Transform));
             foreach (Type t in components) AddComponent(t);
         }
