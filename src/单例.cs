@@ -53,7 +53,7 @@ public class 单例模式<X> : MonoBehaviour where X :单例模式<X>
             if (_instance == null)
             {
                 GameObject g = new GameObject();
-                X instance = g.AddComponent<X>();
+                g.AddComponent<X>();
             }
             _instance.OnAwake();
             _instance.Init();

@@ -263,7 +263,7 @@ public class 战斗面板 : MonoBehaviour
         // into float. For example 300/100 gives 3, so 破招率 is 0.5 - 0.03 = 0.47 and 挡反率 is 0.13.
         float 攻击比 = 被攻击.战力 / 攻击.战力;
         float 破招率 = Mathf.Clamp(0.5f - 攻击比 / 100, 0, 1);
-        float RandomValue = UnityEngine.Random.Range(0.0f, 1.0f);
+        float RandomValue = Random.Range(0.0f, 1.0f);
         if (RandomValue <= 破招率)
         {
             扣血值 = 攻击.战力;
@@ -272,7 +272,7 @@ public class 战斗面板 : MonoBehaviour
             return;
         }
         float 挡反率 = 0.1f + 攻击比 / 100;
-        RandomValue = UnityEngine.Random.Range(0.0f, 1.0f);
+        RandomValue = Random.Range(0.0f, 1.0f);
         // The 4 steps of a round run as a unit, so a fighter killed in an earlier step must
         // neither hit nor take further hits.
         if (RandomValue <= 挡反率)
@@ -408,9 +408,8 @@ public class 战斗面板 : MonoBehaviour
                 // Same whole-number division as in 普攻. Speed 250 against 100 gives 2, so the
                 // chance is 0.02 + 0.5 = 0.52.
                 float 比速 = 我方.速度 / 敌方.速度/100f + 0.5f;
-                float RandomValue = UnityEngine.Random.Range(0f, 1f);
-                bool 结果 = (RandomValue <= 比速) ? true : false;
-                逃跑(结果);
+                float RandomValue = Random.Range(0f, 1f);
+                逃跑(RandomValue <= 比速);
                 break;
             case 5:
                 换装();
@@ -531,13 +530,13 @@ public class 战斗面板 : MonoBehaviour
             玩家.单例.黄金 += 奖励;
             // Range(0, 100) with ints yields 0 to 99, so "<= 50" covers 51 values, a 51% drop
             // chance.
-            int Random = UnityEngine.Random.Range(0, 100);
-            if (Random <= 50 && 掉落武器 != null)
+            int 随机数 = Random.Range(0, 100);
+            if (随机数 <= 50 && 掉落武器 != null)
             {
                 文本 += string.Format("获得{0}\n", 掉落武器.名称);
                 玩家.单例.武器背包.Add(掉落武器);
             }
-            战斗结果[1].text = string.Format(文本);
+            战斗结果[1].text = 文本;
             数据.单例.游戏首页脚本.更新玩家面板();////角色最终状态界面处理
             GameObject button = Instantiate(Resources.Load("预制体/黄色按钮", typeof(GameObject)) as GameObject, 战斗结果按钮);
             button.transform.GetChild(0).GetComponent<Text>().text = "确定";

@@ -204,7 +204,7 @@ public class 角色
         _灵力上限 = _灵力;
         _战力 = Random.Range((int)System.Math.Min(long.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 1].Split(',')[0]), int.MaxValue), (int)System.Math.Min(long.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 1].Split(',')[1]), int.MaxValue));
         _速度 = Random.Range(int.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 3].Split(',')[0]), int.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 3].Split(',')[1]));
-        _寿命 = UnityEngine.Random.Range(360, 10000);
+        _寿命 = Random.Range(360, 10000);
         _年龄 = 181;
         大境界 = int.Parse(地图_卡片颜色_类型[玩家.单例.所在地图, 类型, 7]);
         小境界 = 0;
@@ -698,7 +698,7 @@ public class 消耗品
         {
             // Fraction of duration left, e.g. 6 of 24 months gives 0.25. Only stones set 持续时间; for
             // others it stays 0.
-            return (float)剩余持续时间 / (float)持续时间;
+            return (float)剩余持续时间 / 持续时间;
         }
     }
 }
