@@ -162,16 +162,16 @@ public class 战斗面板 : MonoBehaviour
         else 更新装备栏(玩家装备[2]);
     }
 
-    private void 更新装备栏(Transform t, string s1, string s2, string s3, bool b)
+    private void 更新装备栏(Transform t, string 底图, string 发光图, string 图标, bool 发光)
     {
         // Slots are reused across battles. The previous item's click handler is dropped before the
         // new one is added by the caller.
         t.GetChild(0).GetComponent<Button>().onClick.RemoveAllListeners();
-        t.GetChild(0).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + s1, typeof(Sprite)) as Sprite;
-        t.GetChild(0).GetChild(0).gameObject.SetActive(b);
+        t.GetChild(0).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + 底图, typeof(Sprite)) as Sprite;
+        t.GetChild(0).GetChild(0).gameObject.SetActive(发光);
         t.GetChild(0).GetChild(1).gameObject.SetActive(true);
-        t.GetChild(0).GetChild(0).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + s2, typeof(Sprite)) as Sprite;
-        t.GetChild(0).GetChild(1).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + s3, typeof(Sprite)) as Sprite;
+        t.GetChild(0).GetChild(0).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + 发光图, typeof(Sprite)) as Sprite;
+        t.GetChild(0).GetChild(1).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + 图标, typeof(Sprite)) as Sprite;
     }
 
     private void 更新装备栏(Transform t)
@@ -255,7 +255,7 @@ public class 战斗面板 : MonoBehaviour
         }
     }
 
-    private void 普攻(角色 攻击, 角色 被攻击, Slider slider, Slider slider1)
+    private void 普攻(角色 攻击, 角色 被攻击, Slider 攻击血条, Slider 被攻击血条)
     {
         if (攻击.血量 <= 0 || 被攻击.血量 <= 0) return;
         int 扣血值 = 0;
@@ -267,8 +267,8 @@ public class 战斗面板 : MonoBehaviour
         if (RandomValue <= 破招率)
         {
             扣血值 = 攻击.战力;
-            if (战斗中) StartCoroutine(提示字显示(string.Format("破招-{0}", 扣血值), slider1));
-            扣血(被攻击, 扣血值, slider1);
+            if (战斗中) StartCoroutine(提示字显示(string.Format("破招-{0}", 扣血值), 被攻击血条));
+            扣血(被攻击, 扣血值, 被攻击血条);
             return;
         }
         float 挡反率 = 0.1f + 攻击比 / 100;
@@ -279,26 +279,26 @@ public class 战斗面板 : MonoBehaviour
         {
             // 破招 misses, then 挡反 is rolled: the attacker takes the defender's full 战力 instead.
             扣血值 = 被攻击.战力;
-            if (战斗中) StartCoroutine(提示字显示(string.Format("挡反-{0}", 扣血值), slider));
-            扣血(攻击, 扣血值, slider);
+            if (战斗中) StartCoroutine(提示字显示(string.Format("挡反-{0}", 扣血值), 攻击血条));
+            扣血(攻击, 扣血值, 攻击血条);
             return;
         }
         扣血值 = (int)(攻击.战力 * 0.2f);
-        if (战斗中) StartCoroutine(提示字显示(string.Format("招架-{0}", 扣血值), slider1));
-        扣血(被攻击, Mathf.Clamp(扣血值, 0, 被攻击.血量), slider1);
+        if (战斗中) StartCoroutine(提示字显示(string.Format("招架-{0}", 扣血值), 被攻击血条));
+        扣血(被攻击, Mathf.Clamp(扣血值, 0, 被攻击.血量), 被攻击血条);
         扣血值 = (int)(被攻击.战力 * 0.2f);
-        if (战斗中) StartCoroutine(提示字显示(string.Format("招架-{0}", 扣血值), slider));
-        扣血(攻击, 扣血值, slider);
+        if (战斗中) StartCoroutine(提示字显示(string.Format("招架-{0}", 扣血值), 攻击血条));
+        扣血(攻击, 扣血值, 攻击血条);
         return;
     }
 
-    private void 扣血(角色 被攻击, int v, Slider slider1)
+    private void 扣血(角色 被攻击, int v, Slider 血条)
     {
         // Damage is clamped to the current health, so health never drops below zero and overkill
         // is ignored.
         被攻击.血量 -= Mathf.Clamp(v, 0, 被攻击.血量);
-        slider1.transform.GetChild(3).GetComponent<Text>().text = string.Format("{0}/{1}", 被攻击.血量, 被攻击.血量上限);
-        slider1.value = 被攻击.血量;
+        血条.transform.GetChild(3).GetComponent<Text>().text = string.Format("{0}/{1}", 被攻击.血量, 被攻击.血量上限);
+        血条.value = 被攻击.血量;
         if (被攻击.角色类型 == "玩家") StartCoroutine(缓慢扣血(玩家红色血条, 玩家绿色血条));
         else StartCoroutine(缓慢扣血(敌人红色血条, 敌人绿色血条));
         // Each hit wears the defender's weapon only by the part beyond its 韧性. For example 30
@@ -308,15 +308,15 @@ public class 战斗面板 : MonoBehaviour
         // skip.
         计算双方血量();
     }
-    IEnumerator 缓慢扣血(RectTransform r1, RectTransform r2)
+    IEnumerator 缓慢扣血(RectTransform 红色血条, RectTransform 绿色血条)
     {
         // The red bar closes the gap to the green bar in 10 steps of 0.1 s, about one second in
         // total. No step takes it past the green bar, so two hits close together end level.
-        float 总减少值 = r1.rect.width - r2.rect.width;
+        float 总减少值 = 红色血条.rect.width - 绿色血条.rect.width;
         float 每次减少 = 总减少值 / 10;
         for (int i = 0; i < 10; i++)
         {
-            r1.sizeDelta -= new Vector2(Mathf.Min(每次减少, r1.rect.width - r2.rect.width), 0);
+            红色血条.sizeDelta -= new Vector2(Mathf.Min(每次减少, 红色血条.rect.width - 绿色血条.rect.width), 0);
             yield return new WaitForSeconds(0.1f);
         }
     }
@@ -353,7 +353,7 @@ public class 战斗面板 : MonoBehaviour
         }
         return 0;
     }
-    private void 额外行动(int v, 角色 我方, 角色 敌方, Slider s1, Slider s2, Slider s3, Slider s4)
+    private void 额外行动(int v, 角色 我方, 角色 敌方, Slider 我方血条, Slider 敌方血条, Slider 我方蓝条, Slider 敌方蓝条)
     {
         if (我方.血量 <= 0 || 敌方.血量 <= 0) return;
         int 扣血值 = 0;
@@ -364,12 +364,12 @@ public class 战斗面板 : MonoBehaviour
             case 1:
                 int 消耗 = 我方.功法.消耗;
                 扣血值 = 我方.功法.攻击力;
-                if (战斗中) StartCoroutine(提示字显示(string.Format("功法-{0}", 扣血值), s2));
-                扣血(敌方, 扣血值, s2);
+                if (战斗中) StartCoroutine(提示字显示(string.Format("功法-{0}", 扣血值), 敌方血条));
+                扣血(敌方, 扣血值, 敌方血条);
                 // The cost is paid after the damage lands, so a 功法 user that pays with health can
                 // still hit on the hit that kills itself.
-                if (我方.灵力 >= 消耗) 扣蓝(我方, 消耗, s3);
-                else 扣血(我方, 消耗, s1);
+                if (我方.灵力 >= 消耗) 扣蓝(我方, 消耗, 我方蓝条);
+                else 扣血(我方, 消耗, 我方血条);
                 break;
             case 2:
                 int 符咒数量 = 玩家.单例.消耗品背包.Count;
@@ -382,15 +382,15 @@ public class 战斗面板 : MonoBehaviour
                     }
                 }
                 // If the bag holds no item of 种类 2, 扣血值 stays 0 and the hit deals nothing.
-                if (战斗中) StartCoroutine(提示字显示(string.Format("符咒-{0}", 扣血值), s2));
-                扣血(敌方, 扣血值, s2);
+                if (战斗中) StartCoroutine(提示字显示(string.Format("符咒-{0}", 扣血值), 敌方血条));
+                扣血(敌方, 扣血值, 敌方血条);
                 break;
             case 3:
                 // Weapon skill damage is five times 伤害加成, e.g. 12 gives 60. The weapon then wears
                 // like a blocked hit, by damage minus 韧性.
                 扣血值 = 我方.武器.伤害加成 * 5;
-                if (战斗中) StartCoroutine(提示字显示(string.Format("武器-{0}", 扣血值), s2));
-                扣血(敌方, 扣血值, s2);
+                if (战斗中) StartCoroutine(提示字显示(string.Format("武器-{0}", 扣血值), 敌方血条));
+                扣血(敌方, 扣血值, 敌方血条);
                 我方.武器.耐久度 -= Mathf.Clamp(扣血值 - 我方.武器.韧性, 0, 我方.武器.耐久度);
                 // A worn-out weapon is unequipped. Only the player gets it back into the 武器背包 and
                 // is told.
@@ -422,11 +422,11 @@ public class 战斗面板 : MonoBehaviour
     /// <summary>
     /// Mana is clamped at zero, the same as health in 扣血.
     /// </summary>
-    private void 扣蓝(角色 我方, int 消耗, Slider s3)
+    private void 扣蓝(角色 我方, int 消耗, Slider 蓝条)
     {
         我方.灵力 -= Mathf.Clamp(消耗, 0, 我方.灵力);
-        s3.transform.GetChild(3).GetComponent<Text>().text = string.Format("{0}/{1}", 我方.灵力, 我方.灵力上限);
-        s3.value = 我方.灵力;
+        蓝条.transform.GetChild(3).GetComponent<Text>().text = string.Format("{0}/{1}", 我方.灵力, 我方.灵力上限);
+        蓝条.value = 我方.灵力;
     }
 
     /// <summary>

@@ -11,16 +11,15 @@ public class 天赋
     public string 文字色号;
 
     /// <summary>
-    /// Attributes are read by position: 0 number, 1 name, 2 description; a and b are the colour
-    /// codes.
+    /// Attributes are read by position: 0 number, 1 name, 2 description.
     /// </summary>
-    public 天赋(string a, string b, XmlNode c)
+    public 天赋(string 色号, string 文字色号, XmlNode n)
     {
-        编号 = int.Parse(c.Attributes[0].Value);
-        色号 = a;
-        名称 = c.Attributes[1].Value;
-        介绍 = c.Attributes[2].Value;
-        文字色号 = b;
+        编号 = int.Parse(n.Attributes[0].Value);
+        this.色号 = 色号;
+        名称 = n.Attributes[1].Value;
+        介绍 = n.Attributes[2].Value;
+        this.文字色号 = 文字色号;
     }
 }
 /// <summary>
