@@ -1,4 +1,4 @@
-// The start: builds and wakes the scene, then plays one battle as a user clicks and prints what the
+// The example: builds and wakes the scene, then plays one battle as a user clicks and prints what the
 // screen shows. Arguments: map (0–8), card colour (0–2), action (0–5), difficulty (0–2).
 using System;
 using System.Linq;

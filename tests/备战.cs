@@ -8,7 +8,7 @@ public static class 备战
 {
     /// <summary>
     /// A new life on map 0 in save slot 存档1; the player is fast and hard to kill, the enemy a plain
-    /// slow one with no gear, so that each test sets only what its job needs.
+    /// slow one with no gear, so that each test sets only what it checks.
     /// </summary>
     public static 角色 新敌人()
     {
